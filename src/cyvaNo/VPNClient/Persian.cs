@@ -315,7 +315,7 @@ namespace cyvaNo.VPNClient
                 if (item.TrafficGbText == "Error")
                     continue;
 
-                newItem.Value = string.Format("{1}(ping: {0})", item.CountryName, item.TrafficGbText);
+                newItem.Title = string.Format("{0}(ping: {1})", item.CountryName, item.TrafficGbText);
                 i++;
 
                 cmbVPN.Items.Add(newItem);
