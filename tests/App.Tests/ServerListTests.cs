@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using cyvaNo.VPNClient;
+using Xunit;
+
+namespace App.Tests
+{
+    public class ServerListTests
+    {
+        [Fact]
+        public void BindServersListsByPingAndTheTrayPicksTheSameServer()
+        {
+            Ui.Run(() =>
+            {
+                using (var window = new DrogonVPN())
+                {
+                    var servers = new List<VpnGateClient.ServerInfo>
+                    {
+                        new VpnGateClient.ServerInfo { CountryName = "Japan", TrafficGbText = "5" },
+                        new VpnGateClient.ServerInfo { CountryName = "Korea", TrafficGbText = "Error" },
+                        new VpnGateClient.ServerInfo { CountryName = "Iran", TrafficGbText = "20" },
+                    };
+                    window.BindServers(servers);
+
+                    var list = Ui.Field<ComboBox>(window, "cmbVPN");
+                    var route = Ui.Field<ToolStripMenuItem>(window, "miRoute");
+                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, route.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                    Assert.Equal(0, list.SelectedIndex);
+
+                    route.DropDownItems[1].PerformClick();
+                    Assert.Equal(1, list.SelectedIndex);
+                    Assert.Equal("Japan", servers[list.SelectedIndex].CountryName);
+                    Assert.True(route.DropDownItems[1].Font.Bold);
+                }
+            });
+        }
+
+        [Fact]
+        public void ServerCsvFieldsAreDecodedAndLineBreaksNormalized()
+        {
+            string config = "remote ۱.example 1194\r\nproto udp\n";
+            Assert.Equal(config, ConfigDecoder.c0ff6ed8c2aed8a18cd5e792998911ac4(Convert.ToBase64String(Encoding.UTF8.GetBytes(config))));
+            Assert.Equal("a|b|c|d", TextNormalizer.cb669045f5a195e1381642e13093a45f2("a\r\nb\rc\nd", "|"));
+        }
+    }
+}
