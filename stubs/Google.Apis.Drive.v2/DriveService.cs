@@ -102,11 +102,10 @@ namespace Google.Apis.Drive.v2
                 AddParameter("fileId", "path", true);
             }
 
-            /// <summary>Fetches the file's content (alt=media) into the stream through MediaDownloader.</summary>
+            /// <summary>Fetches the file's content into the stream; MediaDownloader asks for it with alt=media.</summary>
             public void Download(Stream stream)
             {
-                string uri = GenerateRequestUri();
-                MediaDownloader.Download(uri + (uri.Contains("?") ? "&" : "?") + "alt=media", stream);
+                MediaDownloader.Download(GenerateRequestUri(), stream);
             }
         }
 
