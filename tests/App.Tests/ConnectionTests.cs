@@ -91,6 +91,11 @@ namespace App.Tests
                         var disconnect = Ui.Field<Button>(window, "btnDisConnect");
                         Assert.True(Ui.WaitFor(() => !loading.Visible && connect.Visible));
 
+                        // A disconnect before any connection finishes too: the log was made with the window.
+                        typeof(Persian).GetMethod("btnDropDown_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, null });
+                        Assert.True(loading.Visible);
+                        Assert.True(Ui.WaitFor(() => !loading.Visible));
+
                         var server = new App.VpnGateClient.ServerInfo { CountryName = "Local", TrafficGbText = "1", OpenVPNConfig = common + $"tls-client\nnobind\nremote 127.0.0.1 {port}\n" };
                         var servers = new List<App.VpnGateClient.ServerInfo> { server };
                         typeof(Persian).GetProperty("datalist", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, servers);
