@@ -156,7 +156,8 @@ namespace DotRas
         public string EntryName { get; set; }
         public string PhoneBookPath { get; set; }
         public NetworkCredential Credentials { get; set; }
-        public bool IsBusy { get; private set; }
+        // DialAsync finishes at once, so no dial is ever pending.
+        public bool IsBusy => false;
 
         public event EventHandler<StateChangedEventArgs> StateChanged;
 
@@ -170,7 +171,6 @@ namespace DotRas
 
         public void DialAsyncCancel()
         {
-            IsBusy = false;
         }
     }
 }

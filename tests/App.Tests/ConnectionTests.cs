@@ -42,11 +42,6 @@ namespace App.Tests
             return Process.GetProcessesByName("openvpn").Length > 0;
         }
 
-        private static string LogPath(VPNConnection connection)
-        {
-            return Path.Combine(connection.OpenVPNServicePath, "Log", connection.OpenVPNServiceName + ".log");
-        }
-
         [Fact]
         public void ConnectRunsOpenVpnWithTheConfigAndDisconnectStopsIt()
         {
@@ -55,7 +50,7 @@ namespace App.Tests
             connection.Connect();
             try
             {
-                Assert.True(Ui.WaitFor(() => OpenVpnRuns() && ReadShared(LogPath(connection)).Contains("127.0.0.1")));
+                Assert.True(Ui.WaitFor(() => OpenVpnRuns() && ReadShared(connection.LogPath).Contains("127.0.0.1")));
             }
             finally
             {
@@ -81,7 +76,7 @@ namespace App.Tests
             {
                 Ui.Run(() =>
                 {
-                    File.Delete(LogPath(new VPNConnection()));
+                    File.Delete(new VPNConnection().LogPath);
                     using (var window = new DrogonVPN())
                     {
                         window.Show();

@@ -25,7 +25,7 @@ namespace cyvaNo.VPNClient
             get { return Path.Combine(OpenVPNServicePath, "config", OpenVPNServiceName + ".ovpn"); }
         }
 
-        private string LogPath
+        internal string LogPath
         {
             get { return Path.Combine(OpenVPNServicePath, "Log", OpenVPNServiceName + ".log"); }
         }
