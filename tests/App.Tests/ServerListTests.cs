@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using cyvaNo.VPNClient;
@@ -30,6 +34,8 @@ namespace App.Tests
                     Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, list.Items.Cast<object>().Select(i => i.ToString()));
                     Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, route.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                     Assert.Equal(0, list.SelectedIndex);
+                    // The box is owner drawn: its handler paints each item's own title.
+                    Assert.NotEqual(Paint(list, 0), Paint(list, 1));
 
                     route.DropDownItems[1].PerformClick();
                     Assert.Equal(1, list.SelectedIndex);
@@ -37,6 +43,19 @@ namespace App.Tests
                     Assert.True(route.DropDownItems[1].Font.Bold);
                 }
             });
+        }
+
+        private static string Paint(ComboBox list, int index)
+        {
+            using (var bitmap = new Bitmap(list.Width, list.ItemHeight))
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var png = new MemoryStream())
+            {
+                var args = new DrawItemEventArgs(graphics, list.Font, new Rectangle(0, 0, bitmap.Width, bitmap.Height), index, DrawItemState.None, list.ForeColor, list.BackColor);
+                typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { args });
+                bitmap.Save(png, ImageFormat.Png);
+                return Convert.ToBase64String(png.ToArray());
+            }
         }
 
         [Fact]

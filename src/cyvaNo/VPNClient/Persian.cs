@@ -74,6 +74,7 @@ namespace cyvaNo.VPNClient
             Shown += Persian_Shown;
             VPNConnection = new VPNConnection();
             cmbVPN.SelectedIndexChanged += cmbVPN_SelectedIndexChanged;
+            cmbVPN.DrawItem += cmbVPN_DrawItem;
         }
 
         #region Properties
@@ -263,6 +264,10 @@ namespace cyvaNo.VPNClient
                 this.Hide();
                 e.Cancel = true;
             }
+            else
+            {
+                notifyIcon1.Visible = false;
+            }
         }
 
         private void RasDialer_StateChanged(object sender, StateChangedEventArgs e)
@@ -384,6 +389,21 @@ namespace cyvaNo.VPNClient
                 else
                     (item as ToolStripItem).Font = new Font("Tahoma", 8f, FontStyle.Regular);
             }
+        }
+
+        private void cmbVPN_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index < 0)
+                return;
+            DropDownItem item = (DropDownItem)cmbVPN.Items[e.Index];
+            bool rightToLeft = cmbVPN.RightToLeft == RightToLeft.Yes;
+            int imageX = rightToLeft ? e.Bounds.Right - item.Image.Width : e.Bounds.Left;
+            e.Graphics.DrawImage(item.Image, imageX, e.Bounds.Top + (e.Bounds.Height - item.Image.Height) / 2);
+            Rectangle textBounds = new Rectangle(rightToLeft ? e.Bounds.Left : e.Bounds.Left + item.Image.Width, e.Bounds.Top, e.Bounds.Width - item.Image.Width, e.Bounds.Height);
+            TextFormatFlags flags = TextFormatFlags.VerticalCenter | (rightToLeft ? TextFormatFlags.Right : TextFormatFlags.Left);
+            TextRenderer.DrawText(e.Graphics, item.Title, e.Font, textBounds, e.ForeColor, flags);
+            e.DrawFocusRectangle();
         }
 
         private void picLoading_Click(object sender, EventArgs e)
