@@ -147,9 +147,8 @@ namespace App {
         /// <returns><c>true</c> if connected; otherwise, <c>false</c>.</returns>
         public bool IsConnected(string entryName) {
             bool isFound=FindActiveConnection(entryName);
-            // This result depends on whichever handle is current, which can be one kept from an
-            // earlier call.
-            if (handle != null) {
+            // Only a connection found under this name counts, not a handle kept from an earlier call.
+            if (isFound && handle != null) {
                 if (!handle.IsClosed) {
                     return true;
                 }

@@ -118,6 +118,8 @@ namespace App
                     }
                 }
             }
+            if (cellIndex > 0)
+                servers.Add(current);
             return servers;
         }
 

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using cyvaNo.VPNClient;
+using DotRas;
 using Xunit;
 
 namespace App.Tests
@@ -57,6 +58,24 @@ namespace App.Tests
                 connection.Disconnect();
             }
             Assert.False(OpenVpnRuns());
+        }
+
+        [Fact]
+        public void RasManagerTellsAConnectedEntryFromOneThatIsNot()
+        {
+            var book = new RasPhoneBook();
+            book.Open();
+            foreach (string name in new[] { "First", "Second" })
+                if (!book.Entries.Contains(name))
+                    book.Entries.Add(RasEntry.CreateVpnEntry(name, "vpn.example", RasVpnStrategy.PptpOnly, null));
+            var manager = new VpnConnectionManager();
+            manager.Connect("First", "vpn.example", "user", "password");
+            Assert.True(manager.IsConnected("First"));
+            Assert.False(manager.IsConnected("Second"));
+            manager.DisconnectEntry("Second");
+            Assert.True(manager.IsConnected("First"));
+            manager.DisconnectEntry("First");
+            Assert.False(manager.IsConnected("First"));
         }
 
         [Fact]
