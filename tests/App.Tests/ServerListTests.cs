@@ -24,15 +24,16 @@ namespace App.Tests
                     var servers = new List<VpnGateClient.ServerInfo>
                     {
                         new VpnGateClient.ServerInfo { CountryName = "Japan", TrafficGbText = "5" },
-                        new VpnGateClient.ServerInfo { CountryName = "Korea", TrafficGbText = "Error" },
+                        new VpnGateClient.ServerInfo { CountryName = "Korea", TrafficGbText = "Error", OpenVPNConfig = "Korea" },
                         new VpnGateClient.ServerInfo { CountryName = "Iran", TrafficGbText = "20" },
+                        new VpnGateClient.ServerInfo { CountryName = "Turkey", TrafficGbText = "0", OpenVPNConfig = "Turkey" },
                     };
                     window.BindServers(servers);
 
                     var list = Ui.Field<ComboBox>(window, "cmbVPN");
                     var route = Ui.Field<ToolStripMenuItem>(window, "miRoute");
-                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, list.Items.Cast<object>().Select(i => i.ToString()));
-                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)" }, route.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)", "Turkey(ping: 0)" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                    Assert.Equal(new[] { "Iran(ping: 20)", "Japan(ping: 5)", "Turkey(ping: 0)" }, route.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                     Assert.Equal(0, list.SelectedIndex);
                     // The box is owner drawn: its handler paints each item's own title.
                     Assert.NotEqual(Paint(list, 0), Paint(list, 1));
@@ -41,6 +42,12 @@ namespace App.Tests
                     Assert.Equal(1, list.SelectedIndex);
                     Assert.Equal("Japan", servers[list.SelectedIndex].CountryName);
                     Assert.True(route.DropDownItems[1].Font.Bold);
+
+                    // Connect takes the chosen server, though an errored one sorts among the list's servers.
+                    typeof(Persian).GetProperty("datalist", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, servers);
+                    route.DropDownItems[2].PerformClick();
+                    typeof(Persian).GetMethod("btnConnect_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, null });
+                    Assert.Equal("Turkey", File.ReadAllText((string)typeof(VPNConnection).GetProperty("ConfigPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new VPNConnection())));
                 }
             });
         }

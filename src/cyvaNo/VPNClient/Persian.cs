@@ -99,10 +99,10 @@ namespace cyvaNo.VPNClient
 
         internal int CompareByPing(VpnGateClient.ServerInfo x, VpnGateClient.ServerInfo y)
         {
-            int xValue = 0;
-            int yValue = 0;
-            bool xRes = int.TryParse(x.TrafficGbText, out xValue);
-            bool yRes = int.TryParse(y.TrafficGbText, out yValue);
+            decimal xValue = 0;
+            decimal yValue = 0;
+            bool xRes = decimal.TryParse(x.TrafficGbText, out xValue);
+            bool yRes = decimal.TryParse(y.TrafficGbText, out yValue);
 
             return yValue.CompareTo(xValue);
         }
@@ -123,7 +123,7 @@ namespace cyvaNo.VPNClient
                         progsLoading.Visible = true;
                         webClient.DownloadProgressChanged += WebClient_DownloadProgressChanged;
                         webClient.DownloadDataCompleted += WebClient_DownloadDataCompleted;
-                        webClient.DownloadDataAsync(new Uri("http://vpn-service.example/Service/GetCredentialsData"));
+                        webClient.DownloadDataAsync(new Uri("https://vpn-service.example/Service/GetCredentialsData"));
                         if (showNotification)
                             ShowNotification(9000, "آپدیت در دسترس است", "جهت بروزرسانی اینجا کلیک کنید", Resources2.connected_client_big);
                     }
@@ -146,7 +146,7 @@ namespace cyvaNo.VPNClient
                 progsLoading.Value = 0;
                 progsLoading.Visible = true;
                 string updateUrl;
-                updateUrl = @"http://vpn-service.example/Service/GetAppData";
+                updateUrl = @"https://vpn-service.example/Service/GetAppData";
                 wc.DownloadProgressChanged += wc_DownloadProgressChanged;
                 wc.DownloadDataCompleted += wc_DownloadDataCompleted;
                 wc.DownloadDataAsync(new Uri(updateUrl));
@@ -321,6 +321,7 @@ namespace cyvaNo.VPNClient
                     continue;
 
                 newItem.Title = string.Format("{0}(ping: {1})", item.CountryName, item.TrafficGbText);
+                newItem.Value = item;
                 i++;
 
                 cmbVPN.Items.Add(newItem);
@@ -342,7 +343,7 @@ namespace cyvaNo.VPNClient
             cmbVPN.SelectedIndex = indexAsString - 2;
         }
 
-        public void InstallTools()
+        public bool InstallTools()
         {
             lblLoadingMessage.Text = "در حال بروزسانی سشن";
             pnlLoading.Show();
@@ -355,12 +356,13 @@ namespace cyvaNo.VPNClient
             proc.WaitForExit();
             pnlLoading.Hide();
             Application.DoEvents();
+            return proc.ExitCode == 0;
         }
 
         private void btnInstallTools_Click(object sender, EventArgs e)
         {
-            InstallTools();
-            MessageBox.Show("نصب ابزار ها با موفقیت به پایان رسید");
+            if (InstallTools())
+                MessageBox.Show("نصب ابزار ها با موفقیت به پایان رسید");
         }
 
         private void btnConnect_Click(object sender, EventArgs e)
@@ -372,7 +374,7 @@ namespace cyvaNo.VPNClient
             lblLoadingMessage.Text = "لطفا صبر کنید...";
             pnlLoading.Show();
 
-            VpnGateClient.ServerInfo info = datalist[cmbVPN.SelectedIndex];
+            VpnGateClient.ServerInfo info = (VpnGateClient.ServerInfo)((DropDownItem)cmbVPN.SelectedItem).Value;
             VPNConnection.Disconnect();
             VPNConnection.SetConfigWithRemoteAddress(info.OpenVPNConfig);
             VPNConnection.Connect();
@@ -523,7 +525,7 @@ namespace cyvaNo.VPNClient
 
         private void ShowNotification(int time, string title, string message, Image icon)
         {
-            NotificationForm.ShowNotification(title, message, icon, true, 6000);
+            NotificationForm.ShowNotification(title, message, icon, true, time);
         }
 
         private void miSendToFriend_Click(object sender, EventArgs e)
