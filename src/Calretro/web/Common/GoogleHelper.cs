@@ -69,7 +69,7 @@ namespace Calretro.web.Common
                 if (versionFile != null)
                     await GoogleHelper.DownloadFile(versionFile.Id, StringResources.ReadString(1), service, prgChanged, downloadCompleted, versionFile.FileSize ?? 0, StringResources.ReadString(10544));
 
-                if (updateFile != null && StringResources.ReadString(1539) != versionNumber)
+                if (updateFile != null && versionNumber != "" && StringResources.ReadString(1539) != versionNumber)
                 {
                     await GoogleHelper.DownloadFile(updateFile.Id, StringResources.ReadString(62), service, prgChanged, downloadCompleted, updateFile.FileSize ?? 0, StringResources.ReadString(10601));
                     return;
@@ -118,9 +118,9 @@ namespace Calretro.web.Common
                     cyvaNo.VPNClient.DrogonVPN.IAmClosing = true;
                     Application.Exit();
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace Calretro.web.Common
                         }
                     case DownloadStatus.Failed:
                         {
-                            Console.WriteLine(StringResources.ReadString(10750));
+                            MessageBox.Show(StringResources.ReadString(10750));
                             break;
                         }
                 }
@@ -175,15 +175,17 @@ namespace Calretro.web.Common
             long? totalSize = serverFileSize;
             using (var memStream = new MemoryStream())
             {
-                memStream.SetLength(totalSize.Value);
-                long? TotalChunks = (totalSize / DownloadChunkSize) + 1;
+                memStream.SetLength(totalSize ?? 0);
+                long? TotalChunks = ((totalSize ?? 0) / DownloadChunkSize) + 1;
                 for (long currentChunks = 0; currentChunks < TotalChunks; currentChunks++)
                 {
 
                     var request = exportRequest.CreateRequest();
                     var from = DownloadChunkSize * currentChunks;
                     var to = from + (DownloadChunkSize - 1);
-                    request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, to);
+                    // A native document reports no size, so it is asked for whole.
+                    if (totalSize != null)
+                        request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, to);
                     var response = await httpClient.SendAsync(request);
 
                     if (response.StatusCode == HttpStatusCode.PartialContent || response.IsSuccessStatusCode)
@@ -195,6 +197,8 @@ namespace Calretro.web.Common
                         }
 
                     }
+                    else
+                        response.EnsureSuccessStatusCode();
                     //  set download progress.
                     if (prgChanged != null)
                     {
