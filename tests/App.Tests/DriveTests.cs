@@ -22,7 +22,7 @@ namespace App.Tests
             listener.Prefixes.Add(address);
             listener.Start();
             // Drive's answers: the file's metadata, without fileSize as for a native document, then its export.
-            Task serving = Task.Run(() =>
+            Task.Run(() =>
             {
                 while (listener.IsListening)
                 {
