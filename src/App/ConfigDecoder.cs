@@ -8,7 +8,7 @@ namespace App
         /// <summary>
         /// Decodes the OpenVPN_ConfigData_Base64 field of the server CSV into the config text.
         /// </summary>
-        internal static string c0ff6ed8c2aed8a18cd5e792998911ac4(string base64)
+        internal static string Decode(string base64)
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
         }

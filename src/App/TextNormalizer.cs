@@ -5,7 +5,7 @@ namespace App
         /// <summary>
         /// Writes every line break (\r\n, \r or \n) of the text as lineBreak.
         /// </summary>
-        internal static string cb669045f5a195e1381642e13093a45f2(string text, string lineBreak)
+        internal static string NormalizeLineBreaks(string text, string lineBreak)
         {
             return text.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", lineBreak);
         }

@@ -126,8 +126,8 @@ namespace App
         internal List<ServerInfo> ParseServerCsv(string csv)
         {
             var servers = new List<ServerInfo>();
-            string normalizeArgument = StringResources.ReadString(9118);
-            csv = TextNormalizer.cb669045f5a195e1381642e13093a45f2(csv, normalizeArgument);
+            string lineBreak = StringResources.ReadString(9118);
+            csv = TextNormalizer.NormalizeLineBreaks(csv, lineBreak);
             string[] fields = csv.Split(StringResources.ReadString(9155).ToCharArray());
             char separator = (char)5;
             for (var index = 14; index < fields.Length; index += 14)
@@ -147,7 +147,7 @@ namespace App
                     server.TrafficGb = Convert.ToDecimal(server.TrafficGbText);
                     string config = fields[index + 14].Replace(StringResources.ReadString(9158), separator.ToString()).ToString();
                     config = config.Split(separator.ToString().ToCharArray())[0];
-                    server.OpenVPNConfig = ConfigDecoder.c0ff6ed8c2aed8a18cd5e792998911ac4(config);
+                    server.OpenVPNConfig = ConfigDecoder.Decode(config);
                     if (server.TrafficGbText != StringResources.ReadString(1986))
                     {
                         servers.Add(server);

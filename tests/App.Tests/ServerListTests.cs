@@ -69,8 +69,8 @@ namespace App.Tests
         public void ServerCsvFieldsAreDecodedAndLineBreaksNormalized()
         {
             string config = "remote ۱.example 1194\r\nproto udp\n";
-            Assert.Equal(config, ConfigDecoder.c0ff6ed8c2aed8a18cd5e792998911ac4(Convert.ToBase64String(Encoding.UTF8.GetBytes(config))));
-            Assert.Equal("a|b|c|d", TextNormalizer.cb669045f5a195e1381642e13093a45f2("a\r\nb\rc\nd", "|"));
+            Assert.Equal(config, ConfigDecoder.Decode(Convert.ToBase64String(Encoding.UTF8.GetBytes(config))));
+            Assert.Equal("a|b|c|d", TextNormalizer.NormalizeLineBreaks("a\r\nb\rc\nd", "|"));
         }
     }
 }
