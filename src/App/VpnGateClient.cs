@@ -208,7 +208,7 @@ namespace App
             internal string SummaryText { get { return summaryText; } set { summaryText = value; } }
 
             internal decimal TrafficGb;
-            internal int ServerIndex;
+            internal int SignalLevel;
 
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             private string openVpnConfig;

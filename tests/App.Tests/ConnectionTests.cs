@@ -106,7 +106,7 @@ namespace App.Tests
                         Assert.True(Ui.WaitFor(() => !loading.Visible && connect.Visible));
 
                         // A disconnect before any connection finishes too: the log was made with the window.
-                        typeof(Persian).GetMethod("btnDropDown_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, null });
+                        typeof(Persian).GetMethod("btnDisConnect_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, null });
                         Assert.True(loading.Visible);
                         Assert.True(Ui.WaitFor(() => !loading.Visible));
 

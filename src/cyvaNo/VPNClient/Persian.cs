@@ -298,9 +298,9 @@ namespace cyvaNo.VPNClient
             {
                 foreach (var item in servers)
                 {
-                    item.ServerIndex = Convert.ToInt32((((item.TrafficGb / max) * 100)));
-                    if (item.ServerIndex < 30)
-                        item.ServerIndex += 30;
+                    item.SignalLevel = Convert.ToInt32((((item.TrafficGb / max) * 100)));
+                    if (item.SignalLevel < 30)
+                        item.SignalLevel += 30;
                 }
 
             }
@@ -309,11 +309,11 @@ namespace cyvaNo.VPNClient
             foreach (var item in servers)
             {
                 DropDownItem newItem = new DropDownItem();
-                if (item.ServerIndex > 60)
+                if (item.SignalLevel > 60)
                     newItem.Image = ResizeImage(Resources2.Bitmap100, 25, 25);
-                else if (item.ServerIndex > 50)
+                else if (item.SignalLevel > 50)
                     newItem.Image = ResizeImage(Resources2.Bitmap80, 25, 25);
-                else if (item.ServerIndex > 40)
+                else if (item.SignalLevel > 40)
                     newItem.Image = ResizeImage(Resources2.Bitmap60, 25, 25);
                 else
                     newItem.Image = ResizeImage(Resources2.Bitmap40, 25, 25);
@@ -339,8 +339,8 @@ namespace cyvaNo.VPNClient
         }
         void itemDropDownMenu_Click(object sender, EventArgs e)
         {
-            var indexAsString = Convert.ToInt16((sender as ToolStripItem).Tag);
-            cmbVPN.SelectedIndex = indexAsString - 2;
+            var tag = Convert.ToInt16((sender as ToolStripItem).Tag);
+            cmbVPN.SelectedIndex = tag - 2;
         }
 
         public bool InstallTools()
@@ -459,7 +459,7 @@ namespace cyvaNo.VPNClient
             Process.Start("http://vpn-service.example");
         }
 
-        private void btnDropDown_Click(object sender, EventArgs e)
+        private void btnDisConnect_Click(object sender, EventArgs e)
         {
             if (VPNConnection != null)
             {
@@ -546,7 +546,7 @@ namespace cyvaNo.VPNClient
 
         private void miShowStatus_Click(object sender, EventArgs e)
         {
-            btnDropDown_Click(null, null);
+            btnDisConnect_Click(null, null);
         }
 
         private void miConnect_Click(object sender, EventArgs e)
@@ -562,7 +562,7 @@ namespace cyvaNo.VPNClient
                 if (btnDisConnect.Visible)
                 {
                     IsExit = true;
-                    btnDropDown_Click(null, null);
+                    btnDisConnect_Click(null, null);
                 }
                 else
                 {
@@ -578,13 +578,13 @@ namespace cyvaNo.VPNClient
 
         private void timerConnection_Tick(object sender, EventArgs e)
         {
-            string AppPath = String.Format(@"{0}\Log\{1}.log", VPNConnection.OpenVPNServicePath, VPNConnection.OpenVPNServiceName);
-            if (File.Exists(AppPath))
+            string logPath = String.Format(@"{0}\Log\{1}.log", VPNConnection.OpenVPNServicePath, VPNConnection.OpenVPNServiceName);
+            if (File.Exists(logPath))
             {
-                Stream fs = File.Open(AppPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                Stream fs = File.Open(logPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 StreamReader sr = new StreamReader(fs);
-                string lastProccess = sr.ReadToEnd();
-                if (lastProccess.Contains("Initial packet from") && Process.GetProcessesByName("openvpn").Length > 0)
+                string log = sr.ReadToEnd();
+                if (log.Contains("Initial packet from") && Process.GetProcessesByName("openvpn").Length > 0)
                 {
                     IsConnected = true;
                     SetConnection(true, false);
@@ -726,7 +726,7 @@ namespace cyvaNo.VPNClient
             this.btnDisConnect.TabIndex = 14;
             this.btnDisConnect.Text = "قطع اتصال";
             this.btnDisConnect.UseVisualStyleBackColor = false;
-            this.btnDisConnect.Click += new System.EventHandler(this.btnDropDown_Click);
+            this.btnDisConnect.Click += new System.EventHandler(this.btnDisConnect_Click);
             // 
             // btnConnect
             // 
