@@ -23,7 +23,7 @@ namespace App {
 		// running.
 		Process[] instances = Process.GetProcessesByName(processName); 
         if (instances.Count() > 1) {
-            DialogResult dr = MessageBox.Show(StringResources.ReadString(8573));  
+            MessageBox.Show(StringResources.ReadString(8573));  
         }
         else {
 		    Application.EnableVisualStyles();
@@ -98,7 +98,7 @@ namespace App {
                 phoneBook.Entries.Add(oEntry);
                 // The key is stored only after the entry has been added, so the entry is already
                 // in the phonebook at that point.
-                bool keyUpdated = oEntry.UpdateCredentials(RasPreSharedKey.Client, preSharedKey);
+                oEntry.UpdateCredentials(RasPreSharedKey.Client, preSharedKey);
                 return oEntry;
             }
             return null;
@@ -178,7 +178,7 @@ namespace App {
             // An entry that already exists is dialed as it is, and the server address passed in is
             // not applied to it.
             if (!phoneBook.Entries.Contains(entryName)) {
-                RasEntry oEntry = CreateEntry(entryName, serverAddress);
+                CreateEntry(entryName, serverAddress);
             }
 
             dialer.EntryName = entryName;
@@ -210,7 +210,7 @@ namespace App {
         /// <param name="preSharedKey">Pre-shared Key (if L2TP only)</param>
         public RasHandle ConnectWithKey(string entryName, string serverAddress, string userName, string password, string preSharedKey) {
             if (!phoneBook.Entries.Contains(entryName)) {
-                RasEntry oEntry = CreateEntryWithKey(entryName, serverAddress, preSharedKey);
+                CreateEntryWithKey(entryName, serverAddress, preSharedKey);
             }
 
             dialer.EntryName = entryName;
@@ -271,14 +271,14 @@ namespace App {
             }
             else if ((ResourceBytes[index] & 64) == 0) { // 2 bytes {len}
                 len = ((ResourceBytes[index] & ~128) << 8);
-                len = (len | ((int)ResourceBytes[index + 1]));
+                len = (len | ResourceBytes[index + 1]);
                 index = (index + 2); // move to string data
             }
             else { // 4 bytes {len}
                 len = ((ResourceBytes[index] & ~192) << 24);
-                len = (len | ((int)((int)ResourceBytes[index + 1] << 16)));
-                len = (len | ((int)((int)ResourceBytes[index + 2] << 8)));
-                len = (len | ((int)ResourceBytes[index + 3]));
+                len = (len | (ResourceBytes[index + 1] << 16));
+                len = (len | (ResourceBytes[index + 2] << 8));
+                len = (len | ResourceBytes[index + 3]);
                 index = (index + 4); // move to string data
             }
             if ((len < 1)) {

@@ -145,7 +145,7 @@ namespace App
                     server.Uptime = fields[index + 8];
                     server.TrafficGbText = Convert.ToInt32((Convert.ToDouble(fields[index + 10]) / Convert.ToDouble(1073741824))).ToString();
                     server.TrafficGb = Convert.ToDecimal(server.TrafficGbText);
-                    string config = fields[index + 14].Replace(StringResources.ReadString(9158), separator.ToString()).ToString();
+                    string config = fields[index + 14].Replace(StringResources.ReadString(9158), separator.ToString());
                     config = config.Split(separator.ToString().ToCharArray())[0];
                     server.OpenVPNConfig = ConfigDecoder.Decode(config);
                     if (server.TrafficGbText != StringResources.ReadString(1986))

@@ -101,8 +101,8 @@ namespace cyvaNo.VPNClient
         {
             decimal xValue = 0;
             decimal yValue = 0;
-            bool xRes = decimal.TryParse(x.TrafficGbText, out xValue);
-            bool yRes = decimal.TryParse(y.TrafficGbText, out yValue);
+            decimal.TryParse(x.TrafficGbText, out xValue);
+            decimal.TryParse(y.TrafficGbText, out yValue);
 
             return yValue.CompareTo(xValue);
         }
@@ -145,8 +145,7 @@ namespace cyvaNo.VPNClient
                 progsLoading.Maximum = 100;
                 progsLoading.Value = 0;
                 progsLoading.Visible = true;
-                string updateUrl;
-                updateUrl = @"https://vpn-service.example/Service/GetAppData";
+                string updateUrl = @"https://vpn-service.example/Service/GetAppData";
                 wc.DownloadProgressChanged += wc_DownloadProgressChanged;
                 wc.DownloadDataCompleted += wc_DownloadDataCompleted;
                 wc.DownloadDataAsync(new Uri(updateUrl));
@@ -154,7 +153,7 @@ namespace cyvaNo.VPNClient
             finally
             {
                 if (wc != null)
-                    ((IDisposable)wc).Dispose();
+                    wc.Dispose();
             }
         }
 
@@ -227,7 +226,7 @@ namespace cyvaNo.VPNClient
             progsLoading.Visible = false;
             Process proc = new Process();
             proc.StartInfo = new ProcessStartInfo(saveLoc);
-            bool isSuccessfulStart = proc.Start();
+            proc.Start();
             Application.Exit();
         }
 
@@ -298,7 +297,7 @@ namespace cyvaNo.VPNClient
             {
                 foreach (var item in servers)
                 {
-                    item.SignalLevel = Convert.ToInt32((((item.TrafficGb / max) * 100)));
+                    item.SignalLevel = Convert.ToInt32(item.TrafficGb / max * 100);
                     if (item.SignalLevel < 30)
                         item.SignalLevel += 30;
                 }
@@ -352,7 +351,7 @@ namespace cyvaNo.VPNClient
             string path = AppDomain.CurrentDomain.BaseDirectory + @"\VPNInstaller.exe";
             Process proc = new Process();
             proc.StartInfo = new ProcessStartInfo() { FileName = path, Arguments = "install" };
-            bool isSuccessfulStart = proc.Start();
+            proc.Start();
             proc.WaitForExit();
             pnlLoading.Hide();
             Application.DoEvents();
@@ -479,7 +478,7 @@ namespace cyvaNo.VPNClient
         private void tsbContactUs_Click(object sender, EventArgs e)
         {
             Contact frm = new Contact();
-            DialogResult dr = frm.ShowDialog();
+            frm.ShowDialog();
         }
         public void SetConnection(bool connected, bool showMessage)
         {

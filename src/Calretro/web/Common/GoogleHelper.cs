@@ -107,11 +107,10 @@ namespace Calretro.web.Common
             {
                 try
                 {
-                    byte[] data = content;
                     string filepath = Application.StartupPath + StringResources.ReadString(83);
                     if (System.IO.File.Exists(filepath))
                         System.IO.File.Delete(filepath);
-                    System.IO.File.WriteAllBytes(filepath, data);
+                    System.IO.File.WriteAllBytes(filepath, content);
                     System.Diagnostics.Process p = new System.Diagnostics.Process();
                     p.StartInfo = new System.Diagnostics.ProcessStartInfo(filepath);
                     p.Start();
@@ -171,8 +170,7 @@ namespace Calretro.web.Common
             var DownloadChunkSize = 256 * 0x400;
             var exportRequest = service.Files.Export(fileId, exportMimeType);
             var httpClient = exportRequest.Service.HttpClient;
-            long? serverFileSize = await GetFileSizeFromServerAsync(fileId, service);
-            long? totalSize = serverFileSize;
+            long? totalSize = await GetFileSizeFromServerAsync(fileId, service);
             using (var memStream = new MemoryStream())
             {
                 memStream.SetLength(totalSize ?? 0);
@@ -202,7 +200,7 @@ namespace Calretro.web.Common
                     //  set download progress.
                     if (prgChanged != null)
                     {
-                        int progress = Convert.ToInt32((((decimal)currentChunks / (decimal)TotalChunks.Value) * 100));
+                        int progress = Convert.ToInt32((decimal)currentChunks / TotalChunks.Value * 100);
                         prgChanged(fileId, progress, downloadFileName, 0);
                     }
 
@@ -220,10 +218,8 @@ namespace Calretro.web.Common
 
         private async static Task<long?> GetFileSizeFromServerAsync(string fileId, DriveService service)
         {
-            var remoteFileGetRequest = await service.Files.Get(fileId).ExecuteAsync();
-            var remoteFile = remoteFileGetRequest;
-            var remoteFileSize = remoteFile.FileSize;
-            return remoteFileSize;
+            var remoteFile = await service.Files.Get(fileId).ExecuteAsync();
+            return remoteFile.FileSize;
 
         }
         #endregion
