@@ -347,7 +347,6 @@ namespace cyvaNo.VPNClient
             lblLoadingMessage.Text = "در حال بروزسانی سشن";
             pnlLoading.Show();
             Application.DoEvents();
-            // ... take the path of exe as variable            
             string path = AppDomain.CurrentDomain.BaseDirectory + @"\VPNInstaller.exe";
             Process proc = new Process();
             proc.StartInfo = new ProcessStartInfo() { FileName = path, Arguments = "install" };
